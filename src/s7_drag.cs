@@ -1,0 +1,123 @@
+using UnityEngine;
+
+[RequireComponent(typeof(BoxCollider))]
+
+public class s7_drag : MonoBehaviour {
+
+
+
+	public event System.Action ActionDownEvent;
+    public event System.Action ActionMoveEvent;
+    public event System.Action ActionUpEvent;
+
+	private Vector3 screenPoint;
+	private Vector3 offset;
+	public Vector3 pos;
+	public int sort_ord;
+	
+	/// <summary>
+	/// Limits the reward feedback to a single match.
+	/// </summary>
+	public bool check;
+
+
+	// Use this for initialization
+	void Start () {
+		pos = gameObject.transform.position;
+		sort_ord = gameObject.GetComponent<tk2dSprite>().SortingOrder;
+		check = true;
+	}
+	
+	/// <summary>
+	/// Accepts a drop within 0.5 world units of the outline on each axis.
+	/// </summary>
+	void place_sprites(string first_object, string second_object){
+		
+		if ((GameObject.Find(first_object).transform.position.x > (GameObject.Find(second_object).transform.position.x - 0.5f))){
+		  if ((GameObject.Find(first_object).transform.position.y > (GameObject.Find(second_object).transform.position.y - 0.5f))){
+			if ((GameObject.Find(first_object).transform.position.x < (GameObject.Find(second_object).transform.position.x + 0.5f))){
+			  if ((GameObject.Find(first_object).transform.position.y < (GameObject.Find(second_object).transform.position.y + 0.5f))){
+				// Destroying the component and collider stops further drag events for a placed
+				// part.
+				Destroy(GameObject.Find(first_object).GetComponent(typeof(s7_drag)) as s7_drag);
+				Destroy(GameObject.Find(first_object).GetComponent(typeof(BoxCollider)) as BoxCollider);
+				if(check){
+					GameObject.Find("task").GetComponent<AudioSource>().Play();
+					GameObject.Find("shine").GetComponent<ParticleSystem>().Play();
+					GameObject.Find("voice"+Random .Range (1,6)).GetComponent<AudioSource>().Play();
+					check = false;
+				}
+				iTween.Stop(GameObject.Find(first_object));
+				GameObject.Find(second_object).transform.parent = GameObject.Find("partsFixed").transform;
+				GameObject.Find (first_object).GetComponent<tk2dSprite>().color = new Color (1,1,1,0);
+				GameObject.Find (second_object).GetComponent<tk2dSprite>().color = new Color (1,1,1,1);
+				
+				
+			  }
+			}
+		  }
+		}
+	}
+	
+	void OnMouseDown(){
+        offset = gameObject.transform.position - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenPoint.z));
+
+		if (gameObject.transform.tag == "parts") {
+			// Random.Range(1,6) with ints picks random1 to random5.
+			GameObject.Find("random"+Random .Range (1,6)).GetComponent<AudioSource>().Play();
+			iTween.Pause(gameObject);
+			gameObject.GetComponent<tk2dSprite>().SortingOrder = 60;
+			string A = gameObject.transform.name + "a";
+			GameObject.Find (A).GetComponent<tk2dSprite>().color = new Color (1,1,1,0.5f);
+		} 
+
+        if (ActionDownEvent != null)
+        {
+            ActionDownEvent();
+        }
+	}
+	
+    void OnMouseDrag(){
+		
+        Vector3 cursorPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenPoint.z);
+
+        Vector3 cursorPosition = Camera.main.ScreenToWorldPoint(cursorPoint) + offset;
+
+        gameObject.transform.position = new Vector3(cursorPosition.x, cursorPosition.y, 0f);
+		
+		if (gameObject.transform.tag == "parts") {
+			place_sprites(gameObject.transform.name,gameObject.transform.name + "a");
+		}
+
+        if (ActionMoveEvent != null)
+        {
+            ActionMoveEvent();
+        }
+	}
+	
+	/// <summary>
+	/// A part released without matching goes back to pos and its outline is hidden again.
+	/// </summary>
+	void OnMouseUp(){
+		
+		Cursor.visible = true;
+		
+		if (gameObject.transform.tag == "parts") {
+			string A = gameObject.transform.name + "a";
+			GameObject.Find (A).GetComponent<tk2dSprite>().color = new Color (1,1,1,0);
+			
+			iTween.Resume(gameObject);
+			gameObject.GetComponent<tk2dSprite>().SortingOrder = sort_ord;
+			gameObject.transform.position = pos;
+			
+		}
+
+        if (ActionUpEvent != null)
+        {
+            ActionUpEvent();
+        }
+	}
+
+
+	// end
+}
