@@ -57,6 +57,14 @@ public class s1_Iron : MonoBehaviour
         iTween.MoveTo(ironPcs, iTween.Hash("x", Random.Range(-1.34f, 1.29f), "y", 0.4f, "islocal", true, "time", 0.5f, "easetype", iTween.EaseType.easeOutBounce, "oncomplete", "sounds", "oncompletetarget", gameObject));
     }
 
+    /// <summary>
+    /// The oncomplete of each piece's fall into the bowl: the sound of a piece put in its place.
+    /// </summary>
+    void sounds()
+    {
+        GameObject.Find("task").GetComponent<AudioSource>().Play();
+    }
+
     void openValves()
     {
         GameObject.Find("arrw1").GetComponent<tk2dSprite>().color = new Color(1, 1, 1, 1);
