@@ -5,7 +5,9 @@
 //   audio  particles  anim (a sprite animator)  camera  tag=TAG  scale=S
 //   button=MESSAGE,VALUE (a tk2dButton with a BoxCollider, sending to the controller)
 //   script=CLASS  field=NAME:OBJECT (an inspector field of that script)
-// NAME1..N makes N objects, the next one step=DX,DY further on; # in a value is the number.
+// NAME1..N (or NAME1a..Na) makes one object a number, each step=DX,DY further on than the one
+// before; # in a value is the number. A level's first line is its controller, which its buttons
+// send to; the lines shared by several levels come after it.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -22,10 +24,12 @@ shine 0 0 particles audio
 random1..5 0 0 audio
 next 12 -1.44 sprite button=next,0
 ";
-        const string Assembly = @"
+        const string Fitting = @"
 task 0 0 audio
 voice1..5 0 0 audio
 partsFixed 0 0
+";
+        const string Line = @"
 belt1 0 -2.49 sprite anim
 chains -12 1.04 sprite
 car1 0 -1.2 in=chains sprite
@@ -110,9 +114,6 @@ part1a..7a -1.8 0.5 in=car1 step=0.6,0 alpha=0",
 part1..9 -6 0 in=parts step=1.3,0 sprite tag=parts
 part1a..9a -2.4 0.5 in=car1 step=0.6,0 alpha=0",
             [7] = @"s8_Engine 0 0 script=s8_Engine
-task 0 0 audio
-voice1..5 0 0 audio
-partsFixed 0 0
 engine 0 6 sprite
 part1..7 -4.5 -2.8 step=1.5,0 sprite tag=parts scale=0
 part1a..7a -1.8 0.3 in=engine step=0.6,0 alpha=0",
@@ -123,9 +124,6 @@ roller1 4.2 1.26 sprite anim
 part1..4 -5 0 in=parts step=1.3,0 sprite tag=parts
 part1a..4a -1.2 0.5 in=car1 step=0.8,0 alpha=0",
             [9] = @"s9_BackLights 0 0 script=s9_BackLights
-task 0 0 audio
-voice1..5 0 0 audio
-partsFixed 0 0
 belt1 0 -2.49 sprite anim
 chains -12 0.58 sprite
 car 0 -0.8 in=chains sprite
@@ -140,7 +138,7 @@ part1a..10a -2.7 0.5 in=car step=0.6,0 alpha=0",
         internal static void Load(int level)
         {
             string[] lines = levels[level].Split('\n', 2);
-            string text = lines[0] + Common + (level >= 4 && level != 7 && level != 9 ? Assembly : "") + lines[1];
+            string text = lines[0] + Common + (level >= 4 ? Fitting : "") + (level >= 4 && level != 7 && level != 9 ? Line : "") + lines[1];
             GameObject controller = null;
             var fields = new List<(Component, string, string)>();
             foreach (string line in text.Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0))
