@@ -144,10 +144,11 @@ part1a..10a -2.7 0.5 in=car step=0.6,0 alpha=0",
             foreach (string line in text.Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0))
             {
                 string[] word = line.Split(' ');
-                var tokens = word.Skip(3).Where(w => w.Contains('=') || !float.TryParse(w, NumberStyles.Float, CultureInfo.InvariantCulture, out _))
-                    .ToDictionary(w => w.Split('=')[0] == "field" ? w : w.Split('=')[0], w => w.Contains('=') ? w.Substring(w.IndexOf('=') + 1) : "");
+                var tokens = word.Skip(3).Where(w => !float.TryParse(w, NumberStyles.Float, CultureInfo.InvariantCulture, out _))
+                    .Select(w => (key: w.Split('=')[0], value: w.Contains('=') ? w.Substring(w.IndexOf('=') + 1) : "")).ToList();
+                string Token(string key) => tokens.FirstOrDefault(t => t.key == key).value;
                 float z = word.Length > 3 && float.TryParse(word[3], NumberStyles.Float, CultureInfo.InvariantCulture, out var depth) ? depth : 0f;
-                var step = tokens.TryGetValue("step", out var s) ? s.Split(',').Select(F).ToArray() : new[] { 0f, 0f };
+                var step = Token("step")?.Split(',').Select(F).ToArray() ?? new[] { 0f, 0f };
                 var range = System.Text.RegularExpressions.Regex.Match(word[0], @"^(\D+)(\d+)(\D*)\.\.(\d+)\3$");
                 int first = range.Success ? int.Parse(range.Groups[2].Value) : 0, last = range.Success ? int.Parse(range.Groups[4].Value) : 0;
                 for (int n = first; n <= last; n++)
@@ -155,12 +156,12 @@ part1a..10a -2.7 0.5 in=car step=0.6,0 alpha=0",
                     string name = range.Success ? range.Groups[1].Value + n + range.Groups[3].Value : word[0];
                     var go = new GameObject(name);
                     controller = controller ?? go;
-                    if (tokens.TryGetValue("in", out var parent)) go.transform.parent = GameObject.Find(parent).transform;
+                    if (Token("in") is string parent) go.transform.parent = GameObject.Find(parent).transform;
                     go.transform.localPosition = new Vector3(F(word[1]) + step[0] * (n - first), F(word[2]) + step[1] * (n - first), z);
-                    foreach (var token in tokens)
+                    foreach (var (key, given) in tokens)
                     {
-                        string value = token.Value.Replace("#", n.ToString());
-                        switch (token.Key)
+                        string value = given.Replace("#", n.ToString());
+                        switch (key)
                         {
                             case "sprite": go.AddComponent<tk2dSprite>(); break;
                             case "alpha": go.AddComponent<tk2dSprite>().color = new Color(1f, 1f, 1f, F(value)); break;
@@ -182,8 +183,7 @@ part1a..10a -2.7 0.5 in=car step=0.6,0 alpha=0",
                                 button.messageValue = int.Parse(value.Split(',')[1]);
                                 break;
                             case "script": go.AddComponent(Type.GetType(value)); break;
-                            case "in": case "step": break;
-                            default:
+                            case "field":
                                 fields.Add((go.components.Last(), value.Split(':')[0], value.Split(':')[1]));
                                 break;
                         }

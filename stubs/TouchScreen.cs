@@ -109,7 +109,7 @@ namespace UnityEngine
             var t = go.transform;
             var sprite = go.GetComponent<tk2dSprite>();
             var tiled = sprite as tk2dTiledSprite;
-            string N(float v) => Engine.Number(v);
+            string N(float v) => (Math.Round(v, 2) == 0 ? 0f : v).ToString("0.00", CultureInfo.InvariantCulture);
             return go.name + " pos " + N(t.position.x) + " " + N(t.position.y) + " " + N(t.position.z)
                 + " scale " + N(t.localScale.x) + " " + N(t.localScale.y) + " rot " + N(t.angle)
                 + " alpha " + (sprite == null ? "-" : N(sprite.color.a)) + " sprite " + (sprite?.spriteName ?? "-")
