@@ -267,6 +267,7 @@ public class s1_drag : MonoBehaviour {
 			GameObject.Find("arrw3").GetComponent<tk2dSprite>().color=new Color(1,1,1,0);
 			}
 			gameObject.GetComponent<tk2dSprite>().SortingOrder=sort_ord;
+			transform.GetChild(0).GetComponent<tk2dSprite>().SortingOrder=sort_ord+1;
 			gameObject.transform.position=pos;
 		}
 		
@@ -283,6 +284,7 @@ public class s1_drag : MonoBehaviour {
 			iTween.Resume(gameObject);
 			GameObject.Find("arrw5").GetComponent<tk2dSprite>().color=new Color(1,1,1,0);
 			gameObject.GetComponent<tk2dSprite>().SortingOrder=sort_ord;
+			transform.GetChild(0).GetComponent<tk2dTiledSprite>().SortingOrder=sort_ord+1;
 			gameObject.transform.position=pos;
 		}
 	

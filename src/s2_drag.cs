@@ -150,6 +150,7 @@ public class s2_drag : MonoBehaviour {
 			GameObject.Find("arrw3").GetComponent<tk2dSprite>().color=new Color(1,1,1,0);
 			}
 			gameObject.GetComponent<tk2dSprite>().SortingOrder=sort_ord;
+			transform.GetChild(0).GetComponent<tk2dSprite>().SortingOrder=sort_ord+1;
 			// Snap back to the Start position on a release outside a drop zone.
 			gameObject.transform.position=pos;
 		}
