@@ -50,7 +50,7 @@ public class s4_drag : MonoBehaviour {
 			  if ((GameObject.Find(first_object).transform.position.y < (GameObject.Find(second_object).transform.position.y + 0.5f))){
 				// Removing this component stops further drag callbacks, so the match fires once;
 				// the collider is left in place here, unlike the other stages.
-				Destroy(GameObject.Find(first_object).GetComponent(typeof(s4_drag)) as s4_drag);
+				Destroy(GameObject.Find(first_object).GetComponent(typeof(s4_drag)));
 				if(check){
 					GameObject.Find("task").GetComponent<AudioSource>().Play();
 					GameObject.Find("shine").GetComponent<ParticleSystem>().Play();
@@ -163,8 +163,8 @@ public class s4_drag : MonoBehaviour {
 					if (GameManager.Instance.rect1){
 						// Destroying this component and the collider leaves the machine parked and
 						// vibrating at the spot with no further input.
-						Destroy(gameObject.GetComponent(typeof (s4_drag)) as s4_drag );
-						Destroy(gameObject.GetComponent(typeof (BoxCollider)) as BoxCollider);
+						Destroy(gameObject.GetComponent(typeof (s4_drag)));
+						Destroy(gameObject.GetComponent(typeof (BoxCollider)));
 						GameObject.Find("drill").GetComponent<AudioSource>().Play();
 
 						// Snaps to a fixed point inside the region, then a 0.1 s linear ping-pong
@@ -189,8 +189,8 @@ public class s4_drag : MonoBehaviour {
 				if ((gameObject.transform.position.x < (8.17f))){
 				  if ((gameObject.transform.position.y < (0.64f))){
 					if (GameManager.Instance.rect2){
-						Destroy(gameObject.GetComponent(typeof (s4_drag)) as s4_drag );
-						Destroy(gameObject.GetComponent(typeof (BoxCollider)) as BoxCollider);
+						Destroy(gameObject.GetComponent(typeof (s4_drag)));
+						Destroy(gameObject.GetComponent(typeof (BoxCollider)));
 						GameObject.Find("drill").GetComponent<AudioSource>().Play();
 
 						gameObject.transform.localPosition = new Vector3(7.35f,-0.11f);

@@ -41,8 +41,8 @@ public class s5_drag : MonoBehaviour {
 				
 				// Both this component and the collider are destroyed, so the matched part takes no
 				// more mouse events.
-				Destroy(GameObject.Find(first_object).GetComponent(typeof(s5_drag)) as s5_drag);
-				Destroy(GameObject.Find(first_object).GetComponent(typeof(BoxCollider)) as BoxCollider);
+				Destroy(GameObject.Find(first_object).GetComponent(typeof(s5_drag)));
+				Destroy(GameObject.Find(first_object).GetComponent(typeof(BoxCollider)));
 				iTween.Stop(GameObject.Find(first_object));
 				GameObject.Find(second_object).transform.parent = GameObject.Find("partsFixed").transform;
 				GameObject.Find (first_object).GetComponent<tk2dSprite>().color = new Color (1,1,1,0);
@@ -143,8 +143,8 @@ public class s5_drag : MonoBehaviour {
 				if ((gameObject.transform.position.x < (-4.08f))){
 				  if ((gameObject.transform.position.y < (1.5f))){
 					if (GameManager.Instance.rect1){
-						Destroy(gameObject.GetComponent(typeof (s5_drag)) as s5_drag);
-						Destroy(gameObject.GetComponent(typeof(BoxCollider)) as BoxCollider);
+						Destroy(gameObject.GetComponent(typeof (s5_drag)));
+						Destroy(gameObject.GetComponent(typeof(BoxCollider)));
 
 
 						// Parks the glue bottle at the spot and wobbles it ±3 degrees in a 0.1 s
@@ -169,8 +169,8 @@ public class s5_drag : MonoBehaviour {
 				if ((gameObject.transform.position.x < (-2.8f))){
 				  if ((gameObject.transform.position.y < (1.53f))){
 					if (GameManager.Instance.rect2){
-						Destroy(gameObject.GetComponent(typeof (s5_drag)) as s5_drag);
-						Destroy(gameObject.GetComponent(typeof(BoxCollider)) as BoxCollider);
+						Destroy(gameObject.GetComponent(typeof (s5_drag)));
+						Destroy(gameObject.GetComponent(typeof(BoxCollider)));
 
 
 						gameObject.transform.localPosition = new Vector3(-3.97f,0.78f);

@@ -36,8 +36,8 @@ public class s6_drag : MonoBehaviour {
 			if ((GameObject.Find(first_object).transform.position.x < (GameObject.Find(second_object).transform.position.x + 0.5f))){
 			  if ((GameObject.Find(first_object).transform.position.y < (GameObject.Find(second_object).transform.position.y + 0.5f))){
 				// Removing the component and collider ends dragging, so the match runs once.
-				Destroy(GameObject.Find(first_object).GetComponent(typeof(s6_drag)) as s6_drag);
-				Destroy(GameObject.Find(first_object).GetComponent(typeof(BoxCollider)) as BoxCollider);
+				Destroy(GameObject.Find(first_object).GetComponent(typeof(s6_drag)));
+				Destroy(GameObject.Find(first_object).GetComponent(typeof(BoxCollider)));
 				if(check){
 					GameObject.Find("task").GetComponent<AudioSource>().Play();
 					GameObject.Find("shine").GetComponent<ParticleSystem>().Play();

@@ -39,8 +39,8 @@ public class s7_drag : MonoBehaviour {
 			  if ((GameObject.Find(first_object).transform.position.y < (GameObject.Find(second_object).transform.position.y + 0.5f))){
 				// Destroying the component and collider stops further drag events for a placed
 				// part.
-				Destroy(GameObject.Find(first_object).GetComponent(typeof(s7_drag)) as s7_drag);
-				Destroy(GameObject.Find(first_object).GetComponent(typeof(BoxCollider)) as BoxCollider);
+				Destroy(GameObject.Find(first_object).GetComponent(typeof(s7_drag)));
+				Destroy(GameObject.Find(first_object).GetComponent(typeof(BoxCollider)));
 				if(check){
 					GameObject.Find("task").GetComponent<AudioSource>().Play();
 					GameObject.Find("shine").GetComponent<ParticleSystem>().Play();
