@@ -90,9 +90,8 @@ public class s4_drag : MonoBehaviour {
 			// Sorting order 60 lifts the dragged sprite above the scene; OnMouseUp puts sort_ord
 			// back.
 			gameObject.GetComponent<tk2dSprite>().SortingOrder = 60;
-			string A = gameObject.transform.name + "a";
 			// Shows the target outline at half alpha as a hint while the part is held.
-			GameObject.Find (A).GetComponent<tk2dSprite>().color = new Color (1,1,1,0.5f);
+			GameObject.Find (gameObject.transform.name + "a").GetComponent<tk2dSprite>().color = new Color (1,1,1,0.5f);
 		
 		}
 
@@ -225,8 +224,7 @@ public class s4_drag : MonoBehaviour {
 		Cursor.visible = true;
 
 		if (gameObject.transform.tag == "parts") {
-			string A = gameObject.transform.name + "a";
-			GameObject.Find (A).GetComponent<tk2dSprite>().color = new Color (1,1,1,0);
+			GameObject.Find (gameObject.transform.name + "a").GetComponent<tk2dSprite>().color = new Color (1,1,1,0);
 			
 			iTween.Resume(gameObject);
 			gameObject.GetComponent<tk2dSprite>().SortingOrder = sort_ord;

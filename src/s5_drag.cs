@@ -69,8 +69,7 @@ public class s5_drag : MonoBehaviour {
 			iTween.Pause(gameObject);
 			// Raises the held item above the scene; sort_ord is restored on release.
 			gameObject.GetComponent<tk2dSprite>().SortingOrder = 60;
-			string A = gameObject.transform.name + "a";
-			GameObject.Find (A).GetComponent<tk2dSprite>().color = new Color (1,1,1,0.5f);
+			GameObject.Find (gameObject.transform.name + "a").GetComponent<tk2dSprite>().color = new Color (1,1,1,0.5f);
 
 			
 		} 
@@ -202,8 +201,7 @@ public class s5_drag : MonoBehaviour {
 		Cursor.visible = true;
 		
 		if (gameObject.transform.tag == "parts") {
-			string A = gameObject.transform.name + "a";
-			GameObject.Find (A).GetComponent<tk2dSprite>().color = new Color (1,1,1,0);
+			GameObject.Find (gameObject.transform.name + "a").GetComponent<tk2dSprite>().color = new Color (1,1,1,0);
 			
 			iTween.Resume(gameObject);
 			gameObject.GetComponent<tk2dSprite>().SortingOrder = sort_ord;

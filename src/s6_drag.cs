@@ -64,8 +64,7 @@ public class s6_drag : MonoBehaviour {
 			GameObject.Find("random"+Random .Range (1,6)).GetComponent<AudioSource>().Play();
 			iTween.Pause(gameObject);
 			gameObject.GetComponent<tk2dSprite>().SortingOrder = 60;
-			string A = gameObject.transform.name + "a";
-			GameObject.Find (A).GetComponent<tk2dSprite>().color = new Color (1,1,1,0.5f);
+			GameObject.Find (gameObject.transform.name + "a").GetComponent<tk2dSprite>().color = new Color (1,1,1,0.5f);
 			
 		} 
 
@@ -106,8 +105,7 @@ public class s6_drag : MonoBehaviour {
 		Cursor.visible = true;
 		
 		if (gameObject.transform.tag == "parts") {
-			string A = gameObject.transform.name + "a";
-			GameObject.Find (A).GetComponent<tk2dSprite>().color = new Color (1,1,1,0);
+			GameObject.Find (gameObject.transform.name + "a").GetComponent<tk2dSprite>().color = new Color (1,1,1,0);
 			
 			iTween.Resume(gameObject);
 			gameObject.GetComponent<tk2dSprite>().SortingOrder = sort_ord;
