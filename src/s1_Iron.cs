@@ -20,7 +20,7 @@ public class s1_Iron : MonoBehaviour
         drop= 0.1f;
         flask2Check = 0;
         btn1Check = false;
-        btn1Check = false;
+        btn2Check = false;
         bothBtnsCheck = false;
 
         GameManager.Instance.panCheck1 = false;
