@@ -132,7 +132,7 @@ public class s2_Structure : MonoBehaviour {
 	{
         // The mould layer grows by 0.33 per pour: 0.33, 0.66, 0.99 after three.
         fill = fill + 0.33f;
-        iTween.ScaleTo(GameObject.Find("meltironlayer"), iTween.Hash("x", 0+fill, "y", 0 + fill, "time", 0.5f, "easetype", iTween.EaseType.linear));
+        iTween.ScaleTo(GameObject.Find("meltironlayer"), iTween.Hash("x", fill, "y", fill, "time", 0.5f, "easetype", iTween.EaseType.linear));
 
         GameObject.Find("shine").GetComponent<ParticleSystem>().Play();
         GameObject.Find("shine").GetComponent<AudioSource>().Play();

@@ -102,9 +102,9 @@ public class s7_Battery : MonoBehaviour {
 				)
 			);
 		
-		// The roller ping-pongs with no end, so this delayed call ends it; 5+1 gives 6 seconds,
-		// three 2-second legs.
-		Invoke("stopRollers",5+1);
+		// The roller ping-pongs with no end, so this delayed call ends it after 6 seconds, three
+		// 2-second legs.
+		Invoke("stopRollers",6);
 		
 	}
 	

@@ -52,7 +52,7 @@ public class s9_BackLights : MonoBehaviour {
 		iTween.MoveTo(GameObject.Find("roller1"),iTween.Hash("x",3.53f,"y",1.26f,"islocal",true,"time",2,"easetype",iTween.EaseType.linear,"looptype",iTween.LoopType.pingPong));
 		
 		// Ends the endless roller ping-pong after 6 seconds, three 2-second legs.
-		Invoke("stopRollers",5+1);
+		Invoke("stopRollers",6);
 		
 	}
 	
