@@ -14,10 +14,10 @@ public class s3_drag : MonoBehaviour {
 	public event System.Action ActionUpEvent;
 	public int sort_ord;
 	/// <summary>
-	/// vec1, a and b record whether the can moved since the previous drag frame.
+	/// stillPos, still and b record whether the can moved since the previous drag frame.
 	/// </summary>
-	public Vector3 vec1;
-	public int a;
+	public Vector3 stillPos;
+	public int still;
 	public int b;
 	public int c;
 		
@@ -78,14 +78,14 @@ public class s3_drag : MonoBehaviour {
          Vector3 curPosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + offset;
          gameObject.transform.position = new Vector3(curPosition.x, curPosition.y,0);
 		
-		// On the first frame of a still spell, store the position and set a to 1.
-		if (a==0) {
-			vec1=this.transform.position;
-			a=1;
+		// On the first frame of a still spell, store the position and set still to 1.
+		if (still==0) {
+			stillPos=this.transform.position;
+			still=1;
 		}
-		// Any movement resets a to 0, so paint is added only on frames where the can moves.
-		if (vec1!=this.transform.position) {
-			a=0;
+		// Any movement resets still to 0, so paint is added only on frames where the can moves.
+		if (stillPos!=this.transform.position) {
+			still=0;
 			b=0;
 		}
 		
@@ -99,7 +99,7 @@ public class s3_drag : MonoBehaviour {
 								if (gameObject.transform.position.y<1.67f) {
 									// Each moving frame inside the zone adds 0.009 alpha; from 0
 									// that takes about 112 frames to reach 1.
-									if(a==0)
+									if(still==0)
 									{   
 										if(GameObject.Find("car1").GetComponent<tk2dSprite>().color.a<1)
 										{
@@ -134,7 +134,7 @@ public class s3_drag : MonoBehaviour {
 						if (gameObject.transform.position.y>-1.31f) {
 							if (gameObject.transform.position.x<5.91f) {
 								if (gameObject.transform.position.y<1.93f) {
-										if(a==0)
+										if(still==0)
 									{   
 										if(GameObject.Find("car1").GetComponent<tk2dSprite>().color.a<1)
 										{
