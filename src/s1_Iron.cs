@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 
 public class s1_Iron : MonoBehaviour
 {
-    bool All;
+    bool allPiecesIn;
     bool valve1Check, valve2Check,bothValves;
     public tk2dSprite Fire,ironMelt;
     int panCount;
@@ -15,7 +15,7 @@ public class s1_Iron : MonoBehaviour
 
     void Start()
     {
-        All = false;
+        allPiecesIn = false;
         panCount = 0;
         drop= 0.1f;
         flask2Check = 0;
@@ -426,14 +426,14 @@ public class s1_Iron : MonoBehaviour
     void Update()
     {
 
-         // Fires the first frame the bowl has exactly 15 children. All latches it so the camera
-         // move runs once.
-         if (GameObject.Find("bowl").transform.childCount == 15 && !All)
+         // Fires the first frame the bowl has exactly 15 children. allPiecesIn latches it so the
+         // camera move runs once.
+         if (GameObject.Find("bowl").transform.childCount == 15 && !allPiecesIn)
         {
             GameObject.Find("arrw2").GetComponent<tk2dSprite>().color = new Color(1, 1, 1, 0);
 
             iTween.MoveTo(GameObject.Find("tk2dCamera"), iTween.Hash("x", -1.03f, "y", 0f, "islocal", true, "delay", 0.5f, "time", 1.0f, "easetype", iTween.EaseType.linear, "oncomplete", "openValves", "oncompletetarget", gameObject));
-            All = true;
+            allPiecesIn = true;
         }
 
         // Both valves must finish their spin. bothValves stops the coroutines from starting again

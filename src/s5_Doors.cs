@@ -9,7 +9,7 @@ public class s5_Doors : MonoBehaviour {
 	bool firstPartFixed;
 	bool allPartsFixed;
 	GameObject weldingTool;
-	int machineCount;
+	int gluCount;
 	int gluCheck;
 	/// <summary>
 	/// Static, so its value lives across scenes; Start resets it.
@@ -20,7 +20,7 @@ public class s5_Doors : MonoBehaviour {
 		weldingTool = null;
 		GameManager.Instance.rect1=false;
 		GameManager.Instance.rect2=false;
-		machineCount=0;
+		gluCount=0;
 		gluCheck=0;
 		weld=false;
 		firstPartFixed=false;
@@ -93,8 +93,8 @@ public class s5_Doors : MonoBehaviour {
 	void dragGlu(){
 
 		// Same two-pass scheme as drilling: first call sets rect1, second sets rect2.
-		machineCount++;
-		if (machineCount > 1) {
+		gluCount++;
+		if (gluCount > 1) {
 			GameObject.Find("glu").AddComponent<s5_drag>();
 			GameObject.Find("glu").transform.localScale=new Vector3(1f,1f,1f);
 			iTween.Resume(GameObject.Find("glu"));
